@@ -8,7 +8,6 @@ using Android.Graphics;
 
 using Mono.Data.Sqlcipher;
 using System.Data;
-using Android.Graphics.Drawables;
 
 namespace PockeTally
 {

@@ -25,7 +25,6 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 
-using Xamarin.PCL.Utils;
 
 using Mono.Data.Sqlcipher;
 using System.Data;
@@ -36,7 +35,7 @@ using AlertDialog = Android.Support.V7.App.AlertDialog;
 
 namespace PockeTally
 {
-    [Activity(Label ="Pocket Tally",ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden)]
+    [Activity(Label ="Pocket Tally", MainLauncher = true, ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden)]
 	public class Main : AppCompatActivity
 	{
         public int m_PreviousTotalCount { get; set; }
@@ -1496,7 +1495,7 @@ namespace PockeTally
                             }
                         }
 
-                        int intAttemptNumber = System.Convert.ToInt32(app2.DecryptWithByteArray(preferences.GetString("Attempt", "")));
+                        int intAttemptNumber = System.Convert.ToInt32(app2.DecryptWithByteArray(preferences.GetString("Attempt", app2.EncryptWithByteArray("0"))));
 
                         ISharedPreferencesEditor editor = preferences.Edit();
 
@@ -2212,7 +2211,7 @@ namespace PockeTally
 
 
 
-                TextView TxtLedger = e.View.FindViewById<TextView>(Resource.Id.textViewName);
+                TextView TxtLedger = e.View.FindViewById<TextView>(Resource.Id.Text);
 
                 CurrentLedger = SQLFixup(TxtLedger.Text.Trim());
 

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Widget;
 using Android.Views;
 using System;
-using Android.Database.Sqlite;
 using Mono.Data.Sqlcipher;
 
 namespace PockeTally {
