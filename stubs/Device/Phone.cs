@@ -93,7 +93,8 @@ namespace Device
             int id;
             try { id = Host.ResourceValue("Id", name); }
             catch (KeyNotFoundException) { throw new TouchException("no id " + name); }
-            var view = Host.Dialogs.LastOrDefault()?.FindViewById(id) ?? Host.Top?.FindViewById(id);
+            var dialog = Host.Dialogs.LastOrDefault();
+            var view = dialog != null ? dialog.FindViewById(id) : Host.Top?.FindViewById(id);
             if (view == null || !Shown(view)) throw new TouchException(name + " is not on the screen");
             return view;
         }
@@ -109,6 +110,7 @@ namespace Device
         void Menu(string name)
         {
             var activity = Host.Top ?? throw new TouchException("the app is closed");
+            if (Host.Dialogs.Count > 0) throw new TouchException("a dialog is open");
             int id = Host.ResourceValue("Id", name);
             var tree = activity.content == null ? new List<View>() : Host.Tree(activity.content).ToList();
             var navigation = tree.OfType<NavigationView>().FirstOrDefault(n => n.Menu.FindItem(id) != null);
