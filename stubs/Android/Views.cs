@@ -76,12 +76,13 @@ namespace Android.Views
 
         internal bool Shown { get { return Visibility == ViewStates.Visible; } }
 
-        internal IEnumerable<string> ShownTexts()
+        /// <summary>The texts of the shown text views, in order; empty ones too where asked.</summary>
+        internal IEnumerable<string> ShownTexts(bool withEmpty = false)
         {
             if (!Shown) yield break;
-            if (this is Android.Widget.TextView text && !string.IsNullOrEmpty(text.Text)) yield return text.Text;
+            if (this is Android.Widget.TextView text && (withEmpty || text.Text != "")) yield return text.Text;
             foreach (var child in Children)
-                foreach (var s in child.ShownTexts()) yield return s;
+                foreach (var s in child.ShownTexts(withEmpty)) yield return s;
         }
 
         public bool RequestFocus()

@@ -157,7 +157,7 @@ namespace Device
                 for (int i = 0; list.Adapter != null && i < list.Adapter.Count; i++)
                 {
                     string mark = list is Spinner spinner && spinner.Selected == i ? "> " : "  ";
-                    screen.AppendLine(indent + mark + i + ": " + string.Join(" | ", list.RowView(i).ShownTexts()));
+                    screen.AppendLine(indent + mark + i + ": " + string.Join(" | ", list.RowView(i).ShownTexts(true)).TrimEnd(' ', '|'));
                 }
             }
             else if (view is EditText field) screen.AppendLine(indent + name + "[" + field.Text + "]" + (field.Text == "" && field.Hint != null ? " (" + field.Hint + ")" : ""));

@@ -53,8 +53,8 @@ namespace App.Tests
         {
             string screen = Run("item lvName 0", "item lvDetail 1", "dialog positive");
             Assert.StartsWith("== Voucher Details (VoucherDetail)", screen);
-            Assert.Contains("  0: Basmati Rice | 5 Bag | 5 Bag | 1600/Bag | 0 | 8000\n  1: Sugar", screen);
-            Assert.Contains("  2: GST Output | 0 | 600\n  3: Total Amount = 12600", screen);
+            Assert.Contains("  0: Basmati Rice | 5 Bag | 5 Bag | 1600/Bag |  | 0 | 8000\n  1: Sugar", screen);
+            Assert.Contains("  2: GST Output |  |  |  |  | 0 | 600\n  3: Total Amount = 12600", screen);
             Assert.Contains("txtNarration123: Being goods sold on credit", screen);
 
             screen = Run("back", "item lvDetail 2", "dialog positive");
