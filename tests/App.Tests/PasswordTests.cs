@@ -18,7 +18,7 @@ namespace App.Tests
         {
             Directory.CreateDirectory(Companies);
             foreach (var name in new[] { "Alpha", "Beta" })
-                File.Copy(Path.Combine(Android.Runtime.Host.AppFolder, "Assets", "Demo.ajm"), Path.Combine(Companies, name + ".ajm"));
+                File.Copy(Path.Combine(System.AppContext.BaseDirectory, "Assets", "Demo.ajm"), Path.Combine(Companies, name + ".ajm"));
             Start();
             Run("item spinnerDatabaseSelect 1");
             Assert.Contains("Your password was saved as " + password, ChangePassword("", password));
