@@ -29,7 +29,7 @@ namespace App.Tests
 
         public void Dispose()
         {
-            Directory.Delete(Folder, true);
+            if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
         }
     }
 }
