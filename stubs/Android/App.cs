@@ -50,9 +50,8 @@ namespace Java.IO
 
         public bool Delete()
         {
-            if (Directory.Exists(path)) Directory.Delete(path);
-            else if (System.IO.File.Exists(path)) System.IO.File.Delete(path);
-            else return false;
+            if (!System.IO.File.Exists(path)) return false;
+            System.IO.File.Delete(path);
             return true;
         }
     }

@@ -197,7 +197,7 @@ namespace Android.Runtime
             foreach (var item in XDocument.Load(file).Root.Elements("item"))
             {
                 var id = ((string)item.Attribute(android + "id")).Split('/').Last();
-                menu.Items.Add(new MenuItem { ItemId = ResourceValue("Id", id), TitleFormatted = (string)item.Attribute(android + "title") });
+                menu.Items.Add(new MenuItem { ItemId = ResourceValue("Id", id) });
             }
         }
     }

@@ -129,17 +129,11 @@ namespace Android.Views
             public int Width { get; set; }
             public int Height { get; set; }
         }
-
-        public class MarginLayoutParams : LayoutParams
-        {
-            public MarginLayoutParams(int width, int height) : base(width, height) { }
-        }
     }
 
     public interface IMenuItem
     {
         int ItemId { get; }
-        string TitleFormatted { get; }
         IMenuItem SetVisible(bool visible);
     }
 
@@ -151,7 +145,6 @@ namespace Android.Views
     internal class MenuItem : IMenuItem
     {
         public int ItemId { get; set; }
-        public string TitleFormatted { get; set; }
         public bool Visible = true;
         public IMenuItem SetVisible(bool visible) { Visible = visible; return this; }
     }
@@ -280,7 +273,7 @@ namespace Android.Widget
     {
         public LinearLayout(Context context) : base(context) { }
 
-        public new class LayoutParams : MarginLayoutParams
+        public new class LayoutParams : ViewGroup.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
         }
@@ -358,29 +351,24 @@ namespace Android.Widget
 
         internal void PerformItemClick(int position)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, RowView(position), position, Adapter.GetItemId(position)));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(RowView(position), position));
         }
 
         internal void RaiseItemSelected(int position)
         {
-            ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, RowView(position), position, Adapter.GetItemId(position)));
+            ItemSelected?.Invoke(this, new ItemSelectedEventArgs(RowView(position), position));
         }
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
-            {
-                Parent = parent; View = view; Position = position; Id = id;
-            }
-            public AdapterView Parent { get; }
+            public ItemClickEventArgs(View view, int position) { View = view; Position = position; }
             public View View { get; }
             public int Position { get; }
-            public long Id { get; }
         }
 
         public class ItemSelectedEventArgs : ItemClickEventArgs
         {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { }
+            public ItemSelectedEventArgs(View view, int position) : base(view, position) { }
         }
     }
 
@@ -458,13 +446,12 @@ namespace Android.Support.Design.Widget
 
         internal void Select(IMenuItem item)
         {
-            NavigationItemSelected?.Invoke(this, new NavigationItemSelectedEventArgs(true, item));
+            NavigationItemSelected?.Invoke(this, new NavigationItemSelectedEventArgs(item));
         }
 
         public class NavigationItemSelectedEventArgs : EventArgs
         {
-            public NavigationItemSelectedEventArgs(bool handled, IMenuItem menuItem) { Handled = handled; MenuItem = menuItem; }
-            public bool Handled { get; set; }
+            public NavigationItemSelectedEventArgs(IMenuItem menuItem) { MenuItem = menuItem; }
             public IMenuItem MenuItem { get; }
         }
     }

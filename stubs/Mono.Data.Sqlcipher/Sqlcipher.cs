@@ -12,7 +12,7 @@ using Native = System.Runtime.InteropServices.NativeLibrary;
 
 namespace Mono.Data.Sqlcipher
 {
-    public class SqliteConnection : IDisposable
+    public class SqliteConnection
     {
         public static string LibraryName = Environment.GetEnvironmentVariable("SQLCIPHER_LIBRARY") ?? "libsqlcipher.so.0";
         static bool providerSet;
@@ -39,7 +39,6 @@ namespace Mono.Data.Sqlcipher
         }
 
         public void Close() { connection.Close(); }
-        public void Dispose() { connection.Dispose(); }
 
         public SqliteCommand CreateCommand() { return new SqliteCommand(connection.CreateCommand()); }
 
