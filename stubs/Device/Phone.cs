@@ -31,6 +31,7 @@ namespace Device
         {
             var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             string Arg(int i) { return words.Length > i ? words[i] : throw new TouchException("usage: " + Touches); }
+            int Number(int i) { return int.TryParse(Arg(i), out int n) ? n : throw new TouchException(words[i] + " is no number"); }
             return Act(() =>
             {
                 switch (words.FirstOrDefault())
@@ -39,7 +40,7 @@ namespace Device
                     case "tap": Find(Arg(1)).PerformClick(); break;
                     case "item":
                         var list = Find(Arg(1)) as AdapterView ?? throw new TouchException(words[1] + " is no list");
-                        int position = int.Parse(Arg(2));
+                        int position = Number(2);
                         if (list.Adapter == null || position < 0 || position >= list.Adapter.Count) throw new TouchException("no item " + position + " in " + words[1]);
                         if (list is Spinner spinner) spinner.SetSelection(position);
                         else list.PerformItemClick(position);
@@ -63,7 +64,7 @@ namespace Device
                         }
                         else Host.Top?.OnBackPressed();
                         break;
-                    case "wait": Host.Pump(int.Parse(Arg(1))); break;
+                    case "wait": Host.Pump(Number(1)); break;
                     default: throw new TouchException("usage: " + Touches);
                 }
             });

@@ -7,7 +7,8 @@ namespace App.Tests
     {
         public SharingTests() { Start(); }
 
-        string Image { get { return File.ReadAllText(Path.Combine(Folder, "mnt", "sdcard", "DCIM", "Details.jpg")); } }
+        string ImagePath { get { return Path.Combine(Folder, "mnt", "sdcard", "DCIM", "Details.jpg"); } }
+        string Image { get { return File.ReadAllText(ImagePath); } }
 
         [Fact]
         public void LedgerAsTextGoesToTheSmsApp()
@@ -26,12 +27,12 @@ namespace App.Tests
         {
             string screen = Run("item lvName 0", "tap btnSend", "dialog positive", "dialog positive");
             Assert.Contains("handed on: android.intent.action.SEND type=image/jpeg package=com.whatsapp", screen);
-            Assert.Contains("STREAM=\"file://" + Path.Combine(Folder, "mnt", "sdcard", "DCIM", "Details.jpg") + "\"", screen);
+            Assert.Contains("STREAM=\"file://" + ImagePath + "\"", screen);
             Assert.StartsWith("Sharma Traders     Dr.Balance 10100\nDate  Debit  Credit", Image);
             Assert.Contains("02/04/24  12600  0  Sales  1  Sales Account\n20/04/24  0  5000", Image);
             Assert.Contains("Total  15100  5000\nPowered by:", Image);
 
-            File.Delete(Path.Combine(Folder, "mnt", "sdcard", "DCIM", "Details.jpg"));
+            File.Delete(ImagePath);
             screen = Run("tap btnSend", "dialog positive", "dialog negative");
             Assert.Contains("handed on: android.intent.action.CHOOSER INTENT={android.intent.action.SEND type=message/rfc822 SUBJECT=\"Ledger details\"", screen);
             Assert.Contains("TITLE=\"Send ledger details.\"", screen);
