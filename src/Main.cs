@@ -1509,7 +1509,7 @@ namespace PockeTally
                         }
                         else
                         {
-                            if (intAttemptNumber < 2)
+                            if (intAttemptNumber <= 2)
                             {
                                 //Increment Attenamt number
                                 editor.PutString("Attempt", app2.EncryptWithByteArray(Convert.ToString(intAttemptNumber + 1)));

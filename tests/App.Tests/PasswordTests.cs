@@ -87,10 +87,10 @@ namespace App.Tests
         }
 
         [Fact]
-        public void ThirdWrongPasswordInARowErasesTheCompaniesAndRestoresTheDemo()
+        public void FourthWrongPasswordInARowErasesTheCompaniesAndRestoresTheDemo()
         {
             ProtectedCompanies("abc");
-            foreach (var password in new[] { "xyz", "xyz", "abc", "xyz", "xyz" })
+            foreach (var password in new[] { "xyz", "xyz", "abc", "xyz", "xyz", "xyz" })
                 StartWith(password);
             Assert.Equal(new[] { "Alpha.ajm", "Beta.ajm" }, CompanyFiles);
 
