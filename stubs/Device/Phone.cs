@@ -89,11 +89,16 @@ namespace Device
             return said + Screen();
         }
 
+        /// <summary>A typed id that the app has not is a wrong touch.</summary>
+        static int Id(string name)
+        {
+            try { return Host.ResourceValue("Id", name); }
+            catch (KeyNotFoundException) { throw new TouchException("no id " + name); }
+        }
+
         View Find(string name)
         {
-            int id;
-            try { id = Host.ResourceValue("Id", name); }
-            catch (KeyNotFoundException) { throw new TouchException("no id " + name); }
+            int id = Id(name);
             var dialog = Host.Dialogs.LastOrDefault();
             var view = dialog != null ? dialog.FindViewById(id) : Host.Top?.FindViewById(id);
             if (view == null || !Shown(view)) throw new TouchException(name + " is not on the screen");
@@ -112,7 +117,7 @@ namespace Device
         {
             var activity = Host.Top ?? throw new TouchException("the app is closed");
             if (Host.Dialogs.Count > 0) throw new TouchException("a dialog is open");
-            int id = Host.ResourceValue("Id", name);
+            int id = Id(name);
             var tree = activity.content == null ? new List<View>() : Host.Tree(activity.content).ToList();
             var navigation = tree.OfType<NavigationView>().FirstOrDefault(n => n.Menu.FindItem(id) != null);
             if (navigation != null)
