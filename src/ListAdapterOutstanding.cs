@@ -29,8 +29,7 @@ namespace PockeTally
 			  this.context = context;
 			  itemsOutstanding = new List<GetSetOutstanding>();
 
-			  SqliteConnection conn;
-			  conn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+			  using SqliteConnection conn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
 			  conn.SetPassword(DatabasePassword);
 			  conn.Open();
 			  SqliteCommand CmdSelectItemsOutstanding = conn.CreateCommand();

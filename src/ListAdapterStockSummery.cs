@@ -23,8 +23,7 @@ namespace PockeTally
 			this.context = context;
 			itemsStockSummery = new List<GetSetStockSummery>();
 
-			SqliteConnection conn;
-			conn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+			using SqliteConnection conn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
 			conn.SetPassword(DatabasePassword);
 			conn.Open();
 

@@ -31,8 +31,7 @@ namespace PockeTally
 			// loads.
 			double VAmount = double.Parse (VoucherAmount);
 
-			SqliteConnection conn;
-			conn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+			using SqliteConnection conn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
 			conn.SetPassword(DatabasePassword);
 			conn.Open();
 
@@ -43,9 +42,7 @@ namespace PockeTally
 			CmdSelectItemsVoucherDetail.Parameters.Add(new SqliteParameter("@MasterId", MasterId ?? ""));
 			SqliteDataReader objReaderItemsVoucherDetail = CmdSelectItemsVoucherDetail.ExecuteReader();
 
-			// Checked before the first Read, so it looks at the reader's state and not at any
-			// particular row.
-			if(!objReaderItemsVoucherDetail.IsDBNull(0)) {
+			if(objReaderItemsVoucherDetail.HasRows) {
 				RecordsFound = "true";
 				while (objReaderItemsVoucherDetail.Read()) {
 					RecordsCount = RecordsCount + 1;
@@ -56,11 +53,12 @@ namespace PockeTally
 
 			{
 				string NumberFormat = "G";
-				// VAmount is written into the SQL as text, so lines whose debit or credit equals
-				// the voucher amount are left out of the ledger section.
-				CmdSelectItemsVoucherDetail.CommandText = "SELECT _id,LedgerName,ActualQty,BilledQty,Rate,Discount,Sum(Debit),Sum(Credit) FROM VoucherTot2 WHERE MasterID = @MasterId And Debit != " + VAmount + " And Credit != " + VAmount + " Group by LedgerName having LedgerName!=''";
+				// Lines whose debit or credit equals the voucher amount are left out of the ledger
+				// section.
+				CmdSelectItemsVoucherDetail.CommandText = "SELECT _id,LedgerName,ActualQty,BilledQty,Rate,Discount,Sum(Debit),Sum(Credit) FROM VoucherTot2 WHERE MasterID = @MasterId And Debit != @VAmount And Credit != @VAmount Group by LedgerName having LedgerName!=''";
+				CmdSelectItemsVoucherDetail.Parameters.Add(new SqliteParameter("@VAmount", VAmount));
 				objReaderItemsVoucherDetail = CmdSelectItemsVoucherDetail.ExecuteReader ();
-				if(!objReaderItemsVoucherDetail.IsDBNull(0)) {
+				if(objReaderItemsVoucherDetail.HasRows) {
 					RecordsFound = "true";
 					while (objReaderItemsVoucherDetail.Read ()) {
 						// Sums are compared as "G"-formatted strings, so the caller must pass

@@ -24,8 +24,7 @@ namespace PockeTally
 			this.context = context;
 			itemsVoucherDetail = new List<GetSetVoucherDetail2>();
 
-			SqliteConnection conn;
-			conn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+			using SqliteConnection conn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
 			conn.SetPassword(DatabasePassword);
 			conn.Open();
 
@@ -36,9 +35,8 @@ namespace PockeTally
 			CmdSelectItemsVoucherDetail.Parameters.Add(new SqliteParameter("@MasterId", MasterId ?? ""));
 			SqliteDataReader objReaderItemsVoucherDetail = CmdSelectItemsVoucherDetail.ExecuteReader();
 
-			// Checked before the first Read; RecordsFound stays null when this branch is not
-			// taken.
-			if(!objReaderItemsVoucherDetail.IsDBNull(0)) {
+			// RecordsFound stays null when the voucher has no lines.
+			if(objReaderItemsVoucherDetail.HasRows) {
 				RecordsFound = "true";
 				while (objReaderItemsVoucherDetail.Read()) {
 					RecordsCount = RecordsCount + 1;				

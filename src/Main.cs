@@ -634,6 +634,7 @@ namespace PockeTally
                     alert3.SetPositiveButton("Yes", (sender1, args) =>
                     {
                         File dir = new File("/mnt");
+                        FileCounter = 0;
                         FileCounter = DeleteFile(dir);
 
                         MessageBox("All the " + FileCounter.ToString() + " files has been deleted successfully.");
@@ -1214,7 +1215,7 @@ namespace PockeTally
 
             TempLayout.Visibility = ViewStates.Visible;
 
-            CurrentLedger = SQLFixup(LedgerNameFromOutstanding.Trim());
+            CurrentLedger = LedgerNameFromOutstanding.Trim();
 
             Fill_ListView_Detail(CurrentLedger);
 
@@ -2213,7 +2214,7 @@ namespace PockeTally
 
                 TextView TxtLedger = e.View.FindViewById<TextView>(Resource.Id.Text);
 
-                CurrentLedger = SQLFixup(TxtLedger.Text.Trim());
+                CurrentLedger = TxtLedger.Text.Trim();
 
 
 
@@ -2357,7 +2358,7 @@ namespace PockeTally
         {
 
 
-            SqliteConnection dbconn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+            using SqliteConnection dbconn = new SqliteConnection("Data Source = " + PathWithDataBaseName);
             dbconn.SetPassword(DatabasePassword);
             dbconn.Open();
             SqliteCommand dbcmd = dbconn.CreateCommand();
@@ -2374,7 +2375,7 @@ namespace PockeTally
 
 
 
-            if (!myReader.IsDBNull(0))
+            if (myReader.HasRows)
             {
                 bool xx = false;
                 while (myReader.Read())
@@ -2447,10 +2448,10 @@ namespace PockeTally
 
 
 
-                if (!myReader.IsDBNull(0))
+                if (myReader.Read())
                 {
              
-                        while (myReader.Read())
+                        while (!myReader.IsDBNull(0))
                         {
 
                             decimal f = myReader.GetDecimal(0);

@@ -333,7 +333,7 @@ namespace PockeTally
             }
             catch
             {
-
+                ShowAlertDialog("Details not found!", "To get voucher details:" + Environment.NewLine + Environment.NewLine + "Change PC settings while generating data." + Environment.NewLine + Environment.NewLine + "Note: In trial version you can get voucher details only upto last 5 days.");
             }
         }
 
@@ -421,6 +421,7 @@ namespace PockeTally
             }
             catch
             {
+                ShowAlertDialog("Details not found!", "To get voucher details:" + Environment.NewLine + Environment.NewLine + "Change PC settings while generating data." + Environment.NewLine + Environment.NewLine + "In trial version you can get voucher details only upto last 5 days.");
             }
         }
 

@@ -94,6 +94,7 @@ value = SQLFixup(value);
 	textInventoryBox7.Text = reader.GetString(13).ToString().Trim();
 	break;
 				}
+	dbConnection.Close ();
 		InputMethodManager manager = this.GetSystemService(Context.InputMethodService) as InputMethodManager;
 // CurrentFocus must be non-null here, or the keyboard hide throws.
 manager.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlags.None);
@@ -241,7 +242,7 @@ public class ListAdapterInventory : BaseAdapter {
       this.context = context;
     
 	  itemsInventory = new List<GetSetInventory>();
-SqliteConnection dbConnection = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+using SqliteConnection dbConnection = new SqliteConnection("Data Source = " + PathWithDataBaseName);
 			dbConnection.SetPassword (DatabasePassword);
 			dbConnection.Open ();
 			SqliteCommand dbcmd = dbConnection.CreateCommand ();
@@ -340,7 +341,7 @@ public class ListAdapterLedger : BaseAdapter {
 		// adds an opening balance.
 		if (sDate == "")
 		{
-SqliteConnection dbConnection = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+using SqliteConnection dbConnection = new SqliteConnection("Data Source = " + PathWithDataBaseName);
 			dbConnection.SetPassword (DatabasePassword);
 			dbConnection.Open ();
 			SqliteCommand dbcmd = dbConnection.CreateCommand ();
@@ -349,9 +350,9 @@ dbcmd.CommandText = "SELECT _id,sDate,Debit,Credit,VoucherTyp,VoucherNum,VouchNu
 dbcmd.Parameters.AddWithValue("@CurrentLedger", CurrentLedger);
 				SqliteDataReader reader = dbcmd.ExecuteReader ();
 
-				// The no-date path checks IsDBNull before Read as well. When that check fails,
-				// nothing is added, RecordsFound stays null and no Total row is appended.
-				if (reader.IsDBNull(0) == false)
+				// With no entries nothing is added, RecordsFound stays null and no Total row is
+				// appended.
+				if (reader.HasRows)
 				{
 				RecordsFound = "true";
 				while (reader.Read ())
@@ -394,7 +395,7 @@ dbcmd.Parameters.AddWithValue("@CurrentLedger", CurrentLedger);
 		// The opening-balance row is labelled with the same date back in "dd/MM/yy" form, for
 		// example "05/03/24".
 		String Date = Day + "/" + Month + "/" + DateValue.Year.ToString().Substring(2,2);
-		SqliteConnection dbConnection = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+		using SqliteConnection dbConnection = new SqliteConnection("Data Source = " + PathWithDataBaseName);
 			dbConnection.SetPassword (DatabasePassword);
 			dbConnection.Open ();
 			SqliteCommand dbcmd = dbConnection.CreateCommand ();
@@ -406,14 +407,14 @@ dbcmd.Parameters.AddWithValue("@CurrentLedger", CurrentLedger);
 dbcmd.Parameters.AddWithValue("@StringDate", StringDate);
 				SqliteDataReader reader = dbcmd.ExecuteReader ();
 
-				// IsDBNull is read before the first Read call, so this checks the reader's
-				// position before any row has been loaded.
-				if (reader.IsDBNull(0) == false)
+				// The single SUM row is read first; a NULL sum (no earlier entries) adds no
+				// opening row.
+				if (reader.Read ())
 				{
-				while (reader.Read ())
+				while (reader.IsDBNull(0) == false)
 				{
 				RecordsCount++;
-				// Only the first row is used, because the loop breaks after it. A balance of
+				// The loop runs once, because it breaks at its end. A balance of
 				// exactly zero adds no opening row but still counts toward RecordsCount.
 				OpeningBal = reader.GetDecimal(0);
 				if (OpeningBal < 0)
@@ -564,7 +565,7 @@ public class ListAdapterName : BaseAdapter {
       this.context = context;
     
 	  itemsName = new List<GetSetName>();
-SqliteConnection dbConnection = new SqliteConnection("Data Source = " + PathWithDataBaseName);
+using SqliteConnection dbConnection = new SqliteConnection("Data Source = " + PathWithDataBaseName);
 			dbConnection.SetPassword (DatabasePassword);
 			dbConnection.Open ();
 			SqliteCommand dbcmd = dbConnection.CreateCommand ();

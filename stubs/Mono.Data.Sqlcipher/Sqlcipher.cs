@@ -12,7 +12,7 @@ using Native = System.Runtime.InteropServices.NativeLibrary;
 
 namespace Mono.Data.Sqlcipher
 {
-    public class SqliteConnection
+    public class SqliteConnection : IDisposable
     {
         public static string LibraryName = Environment.GetEnvironmentVariable("SQLCIPHER_LIBRARY") ?? "libsqlcipher.so.0";
         static bool providerSet;
@@ -39,6 +39,7 @@ namespace Mono.Data.Sqlcipher
         }
 
         public void Close() { connection.Close(); }
+        public void Dispose() { connection.Dispose(); }
 
         public SqliteCommand CreateCommand() { return new SqliteCommand(connection.CreateCommand()); }
 
@@ -116,6 +117,7 @@ namespace Mono.Data.Sqlcipher
             return (peeked && !hasFirstRow) || reader.IsDBNull(i);
         }
 
+        public bool HasRows { get { return reader.HasRows; } }
         public string GetString(int i) { return reader.GetString(i); }
         public decimal GetDecimal(int i) { return reader.GetDecimal(i); }
         public int GetInt32(int i) { return reader.GetInt32(i); }

@@ -1,3 +1,8 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Mono.Data.Sqlcipher;
 using Xunit;
 
 namespace App.Tests
@@ -61,6 +66,32 @@ namespace App.Tests
             Assert.StartsWith("== Voucher Details (VoucherDetail2)", screen);
             Assert.Contains("  0: Bank Account | 5000 | 0\n  1: Sharma Traders | 0 | 5000", screen);
             Assert.Contains("txtNarrationDetail2: Cheque received", screen);
+            Assert.DoesNotContain(Directory.GetFileSystemEntries("/proc/self/fd"), fd => (new FileInfo(fd).LinkTarget ?? "").EndsWith(".ajm"));
+        }
+
+        [Fact]
+        public void VoucherWithAFractionalAmountLoadsWhereTheDecimalMarkIsAComma()
+        {
+            string company = Path.Combine(Folder, "mnt", "sdcard", "PCData", "Alpha.ajm");
+            Directory.CreateDirectory(Path.GetDirectoryName(company));
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Assets", "Demo.ajm"), company);
+            using (var conn = new SqliteConnection("Data Source = " + company))
+            {
+                conn.SetPassword("abc");
+                conn.Open();
+                var cmd = conn.CreateCommand();
+                cmd.CommandText = "UPDATE Finally SET Debit = 12600.5 WHERE _id = 3; UPDATE VoucherTot2 SET Debit = 12600.5 WHERE _id = 1;";
+                cmd.ExecuteNonQuery();
+            }
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Start();
+                string screen = Run("item spinnerDatabaseSelect 1", "item lvName 0", "item lvDetail 1", "dialog positive");
+                Assert.Contains("  2: GST Output |  |  |  |  | 0 | 600\n  3: Total Amount = 12600,5", screen);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]
