@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -57,8 +58,8 @@ namespace PockeTally
 				mDr = objReaderItemsOutstanding.GetString(1).ToString().Trim();
 				mCr = objReaderItemsOutstanding.GetString(2).ToString().Trim();
 
-				if (mDr != ""){mDebit = mDebit + Convert.ToDouble(mDr);}
-				if (mCr != "") {mCredit = mCredit + Convert.ToDouble(mCr);}
+				if (mDr != ""){mDebit = mDebit + Convert.ToDouble(mDr, CultureInfo.InvariantCulture);}
+				if (mCr != "") {mCredit = mCredit + Convert.ToDouble(mCr, CultureInfo.InvariantCulture);}
 				// Balance is credit minus debit, so debits 500 and credits 300 give -200.
 				mBalance = mCredit - mDebit;			
 				itemsOutstanding.Add(new GetSetOutstanding{LedgerName = vLedgerName, Debit = mDr, Credit = mCr});

@@ -6,16 +6,6 @@ namespace App.Tests
 {
     public class CompanyFileTests : Touches
     {
-        string Storage { get { return Path.Combine(Folder, "mnt", "sdcard"); } }
-
-        void Company(string path, bool empty = false)
-        {
-            string file = Path.Combine(Storage, path);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            if (empty) File.WriteAllText(file, "");
-            else File.Copy(Path.Combine(System.AppContext.BaseDirectory, "Assets", "Demo.ajm"), file);
-        }
-
         public CompanyFileTests()
         {
             Company("PCData/Alpha.ajm");

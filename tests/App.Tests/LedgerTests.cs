@@ -1,8 +1,5 @@
-using System;
 using System.Globalization;
 using System.IO;
-using System.Linq;
-using Mono.Data.Sqlcipher;
 using Xunit;
 
 namespace App.Tests
@@ -72,17 +69,7 @@ namespace App.Tests
         [Fact]
         public void VoucherWithAFractionalAmountLoadsWhereTheDecimalMarkIsAComma()
         {
-            string company = Path.Combine(Folder, "mnt", "sdcard", "PCData", "Alpha.ajm");
-            Directory.CreateDirectory(Path.GetDirectoryName(company));
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "Assets", "Demo.ajm"), company);
-            using (var conn = new SqliteConnection("Data Source = " + company))
-            {
-                conn.SetPassword("abc");
-                conn.Open();
-                var cmd = conn.CreateCommand();
-                cmd.CommandText = "UPDATE Finally SET Debit = 12600.5 WHERE _id = 3; UPDATE VoucherTot2 SET Debit = 12600.5 WHERE _id = 1;";
-                cmd.ExecuteNonQuery();
-            }
+            Company("PCData/Alpha.ajm", sql: "UPDATE Finally SET Debit = 12600.5 WHERE _id = 3; UPDATE VoucherTot2 SET Debit = 12600.5 WHERE _id = 1;");
             var culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             try

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 namespace App.Tests
@@ -20,6 +21,21 @@ namespace App.Tests
             screen = Run("back", "menu nav_Profit_LossMenu");
             Assert.Contains("  4: Verma Distributors |  | 7560\nTotal", screen);
             Assert.Contains("txtBalanceTotal: Bal.Dr. 2990", screen);
+        }
+
+        [Fact]
+        public void AmountsWithPaiseAddUpWhereTheDecimalMarkIsAComma()
+        {
+            Company("PCData/Alpha.ajm", sql: "UPDATE outstanding SET Debit = 10100.5 WHERE LedgerName = 'Sharma Traders';");
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Start();
+                string screen = Run("item spinnerDatabaseSelect 1", "menu nav_DrCreditorsOutstandingMenu");
+                Assert.Contains("txtDebitTotal: 19550,5\ntxtCreditTotal: 3000\ntxtBalanceTotal: Bal.Dr. 16550,5", screen);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Device;
+using Mono.Data.Sqlcipher;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,6 +13,26 @@ namespace App.Tests
     {
         protected readonly string Folder = Path.Combine(Path.GetTempPath(), "app-tests-" + Guid.NewGuid().ToString("N"));
         protected Phone Phone;
+        protected string Storage { get { return Path.Combine(Folder, "mnt", "sdcard"); } }
+
+        /// <summary>
+        /// Puts the demo company at path on the storage, changed by sql (after a start, which sets
+        /// the key's iterations), or an empty file.
+        /// </summary>
+        protected void Company(string path, bool empty = false, string sql = null)
+        {
+            string file = Path.Combine(Storage, path);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            if (empty) File.WriteAllText(file, "");
+            else File.Copy(Path.Combine(AppContext.BaseDirectory, "Assets", "Demo.ajm"), file);
+            if (sql == null) return;
+            using var conn = new SqliteConnection("Data Source = " + file);
+            conn.SetPassword("abc");
+            conn.Open();
+            var cmd = conn.CreateCommand();
+            cmd.CommandText = sql;
+            cmd.ExecuteNonQuery();
+        }
 
         protected string Start()
         {
