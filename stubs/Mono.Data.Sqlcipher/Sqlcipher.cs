@@ -85,38 +85,14 @@ namespace Mono.Data.Sqlcipher
         public SqliteParameter(string name, object value) : base(name, value) { }
     }
 
-    /// <summary>
-    /// As in the provider the app was written for, IsDBNull before the first Read looks at the
-    /// first row (true when there is none), and the next Read returns that same row.
-    /// </summary>
     public class SqliteDataReader : IDisposable
     {
         readonly Microsoft.Data.Sqlite.SqliteDataReader reader;
-        bool started, peeked, hasFirstRow;
 
         public SqliteDataReader(Microsoft.Data.Sqlite.SqliteDataReader reader) { this.reader = reader; }
 
-        public bool Read()
-        {
-            if (peeked)
-            {
-                peeked = false;
-                return hasFirstRow;
-            }
-            started = true;
-            return reader.Read();
-        }
-
-        public bool IsDBNull(int i)
-        {
-            if (!started)
-            {
-                started = peeked = true;
-                hasFirstRow = reader.Read();
-            }
-            return (peeked && !hasFirstRow) || reader.IsDBNull(i);
-        }
-
+        public bool Read() { return reader.Read(); }
+        public bool IsDBNull(int i) { return reader.IsDBNull(i); }
         public bool HasRows { get { return reader.HasRows; } }
         public string GetString(int i) { return reader.GetString(i); }
         public decimal GetDecimal(int i) { return reader.GetDecimal(i); }
