@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -70,15 +69,8 @@ namespace App.Tests
         public void VoucherWithAFractionalAmountLoadsWhereTheDecimalMarkIsAComma()
         {
             Company("PCData/Alpha.ajm", sql: "UPDATE Finally SET Debit = 12600.5 WHERE _id = 3; UPDATE VoucherTot2 SET Debit = 12600.5 WHERE _id = 1;");
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                Start();
-                string screen = Run("item spinnerDatabaseSelect 1", "item lvName 0", "item lvDetail 1", "dialog positive");
-                Assert.Contains("  2: GST Output |  |  |  |  | 0 | 600\n  3: Total Amount = 12600,5", screen);
-            }
-            finally { CultureInfo.CurrentCulture = culture; }
+            string screen = StartInCulture("de-DE", "item spinnerDatabaseSelect 1", "item lvName 0", "item lvDetail 1", "dialog positive");
+            Assert.Contains("  2: GST Output |  |  |  |  | 0 | 600\n  3: Total Amount = 12600,5", screen);
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System.Globalization;
 using Xunit;
 
 namespace App.Tests
@@ -27,15 +26,8 @@ namespace App.Tests
         public void AmountsWithPaiseAddUpWhereTheDecimalMarkIsAComma()
         {
             Company("PCData/Alpha.ajm", sql: "UPDATE outstanding SET Debit = 10100.5 WHERE LedgerName = 'Sharma Traders';");
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                Start();
-                string screen = Run("item spinnerDatabaseSelect 1", "menu nav_DrCreditorsOutstandingMenu");
-                Assert.Contains("txtDebitTotal: 19550,5\ntxtCreditTotal: 3000\ntxtBalanceTotal: Bal.Dr. 16550,5", screen);
-            }
-            finally { CultureInfo.CurrentCulture = culture; }
+            string screen = StartInCulture("de-DE", "item spinnerDatabaseSelect 1", "menu nav_DrCreditorsOutstandingMenu");
+            Assert.Contains("txtDebitTotal: 19550,5\ntxtCreditTotal: 3000\ntxtBalanceTotal: Bal.Dr. 16550,5", screen);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Device;
 using Mono.Data.Sqlcipher;
@@ -38,6 +39,19 @@ namespace App.Tests
         {
             Phone = new Phone(Folder);
             return Phone.Start();
+        }
+
+        /// <summary>Starts with the named culture, runs the touches and gives the last screen; the culture is put back after.</summary>
+        protected string StartInCulture(string name, params string[] touches)
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(name);
+            try
+            {
+                Start();
+                return Run(touches);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         /// <summary>Runs the touches in order and gives the screen after the last.</summary>
