@@ -64,22 +64,22 @@ namespace PockeTally
 			GetSetStockSummery currentItemStockSummery = itemsStockSummery[position];
 			// Recycled rows get their colours and text reset below.
 			LinearLayout view = (convertView ?? context.LayoutInflater.Inflate(Resource.Layout.row_stocksummery, parent, false)) as LinearLayout;
-			TextView txtLedgerName = view.FindViewById<TextView>(Resource.Id.txtName);
+			TextView txtName = view.FindViewById<TextView>(Resource.Id.txtName);
 			TextView txtClosingRat = view.FindViewById<TextView>(Resource.Id.txtClosingRat);
 			TextView txtClosingBal = view.FindViewById<TextView>(Resource.Id.txtClosingBal);
 
 			if (position % 2 == 0) {
 				view.SetBackgroundColor(Color.White);
-				txtLedgerName.SetTextColor(Color.Rgb(39,65,88)); 
+				txtName.SetTextColor(Color.Rgb(39,65,88)); 
 				txtClosingRat.SetTextColor(Color.Rgb(39,65,88)); 
 				txtClosingBal.SetTextColor(Color.Rgb(39,65,88)); 
 			} else {
 				view.SetBackgroundColor(Color.WhiteSmoke);
-				txtLedgerName.SetTextColor(Color.Black); 
+				txtName.SetTextColor(Color.Black); 
 				txtClosingRat.SetTextColor(Color.Black); 
 				txtClosingBal.SetTextColor(Color.Black); 
 			}
-			txtLedgerName.SetText(currentItemStockSummery.Name,TextView.BufferType.Normal);
+			txtName.SetText(currentItemStockSummery.Name,TextView.BufferType.Normal);
 			txtClosingRat.SetText(currentItemStockSummery.ClosingRat,TextView.BufferType.Normal);
 			txtClosingBal.SetText(currentItemStockSummery.ClosingBal,TextView.BufferType.Normal);
 			return view;			  

@@ -113,10 +113,10 @@ namespace PockeTally
 
             {
 
-                EncryptDecrypt app2 = new EncryptDecrypt();
-                savedUserChoice = app2.DecryptWithByteArray(savedUserChoice);
+                EncryptDecrypt encryptDecrypt = new EncryptDecrypt();
+                savedUserChoice = encryptDecrypt.DecryptWithByteArray(savedUserChoice);
 
-                DatabasePassword = app2.DecryptWithByteArray(preferences.GetString("Password", ""));
+                DatabasePassword = encryptDecrypt.DecryptWithByteArray(preferences.GetString("Password", ""));
 
                 savedUserChoice = savedUserChoice.Substring(DatabasePassword.Length);
                 if (savedUserChoice == "True")
@@ -397,7 +397,7 @@ namespace PockeTally
 
         private void SendEmailClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
-            string ReleaseVersion = "", OSNow2 = "", OSNow3 = "", Str_Brand = "", OSNow = "", Str_CpuAbi = "", Str_CpuAbi2 = "";
+            string ReleaseVersion = "", Str_Manufacturer = "", Str_Hardware = "", Str_Brand = "", OSNow = "", Str_CpuAbi = "", Str_CpuAbi2 = "";
             string Str_NewLine = System.Environment.NewLine;
 
             try
@@ -405,14 +405,14 @@ namespace PockeTally
 
                 ReleaseVersion = Convert.ToString(Android.OS.Build.VERSION.Release);
 
-                OSNow2 = Android.OS.Build.Manufacturer;
-                OSNow3 = Android.OS.Build.Hardware;
+                Str_Manufacturer = Android.OS.Build.Manufacturer;
+                Str_Hardware = Android.OS.Build.Hardware;
                 Str_Brand = Android.OS.Build.Brand;
                 OSNow = Android.OS.Build.Model;
                 Str_CpuAbi = Android.OS.Build.CpuAbi;
                 Str_CpuAbi2 = Android.OS.Build.CpuAbi2;
 
-                OSNow = "Android version : " + ReleaseVersion + Str_NewLine + "Manufacturer : " + OSNow2 + Str_NewLine + "Hardware : " + OSNow3 + Str_NewLine
+                OSNow = "Android version : " + ReleaseVersion + Str_NewLine + "Manufacturer : " + Str_Manufacturer + Str_NewLine + "Hardware : " + Str_Hardware + Str_NewLine
                    + "Brand : " + Str_Brand + Str_NewLine + "Model : " + OSNow + Str_NewLine + "CpuAbi : " + Str_CpuAbi + Str_NewLine + "CpuAbi2 : " + Str_CpuAbi2;
             }
             catch
@@ -1464,7 +1464,7 @@ namespace PockeTally
 
 
            
-            EncryptDecrypt app2 = new EncryptDecrypt();
+            EncryptDecrypt encryptDecrypt = new EncryptDecrypt();
 
             if (alertDialog != null)
             {
@@ -1479,7 +1479,7 @@ namespace PockeTally
                         try
                         {
                             sPassword = preferences.GetString("Password", "");
-                            sPassword = app2.DecryptWithByteArray(sPassword);
+                            sPassword = encryptDecrypt.DecryptWithByteArray(sPassword);
                         }
                         catch
                         {
@@ -1496,14 +1496,14 @@ namespace PockeTally
                             }
                         }
 
-                        int intAttemptNumber = System.Convert.ToInt32(app2.DecryptWithByteArray(preferences.GetString("Attempt", app2.EncryptWithByteArray("0"))));
+                        int intAttemptNumber = System.Convert.ToInt32(encryptDecrypt.DecryptWithByteArray(preferences.GetString("Attempt", encryptDecrypt.EncryptWithByteArray("0"))));
 
                         ISharedPreferencesEditor editor = preferences.Edit();
 
                         if (sPassword == Password.Text)
                         {
 
-                            editor.PutString("Attempt", app2.EncryptWithByteArray("0"));
+                            editor.PutString("Attempt", encryptDecrypt.EncryptWithByteArray("0"));
                             editor.Commit();
 
                             PassCheckedOnce = "Pass Checked";
@@ -1513,7 +1513,7 @@ namespace PockeTally
                             if (intAttemptNumber <= 2)
                             {
                                 //Increment Attenamt number
-                                editor.PutString("Attempt", app2.EncryptWithByteArray(Convert.ToString(intAttemptNumber + 1)));
+                                editor.PutString("Attempt", encryptDecrypt.EncryptWithByteArray(Convert.ToString(intAttemptNumber + 1)));
                                 editor.Commit();
                             }
                             else
@@ -1779,8 +1779,8 @@ namespace PockeTally
                     {
                         ISharedPreferences preferences = GetSharedPreferences("PockeTally.Main", FileCreationMode.Private);
                         sPassword = preferences.GetString("Password", "");
-                        EncryptDecrypt app2 = new EncryptDecrypt();
-                        sPassword = app2.DecryptWithByteArray(sPassword);
+                        EncryptDecrypt encryptDecrypt = new EncryptDecrypt();
+                        sPassword = encryptDecrypt.DecryptWithByteArray(sPassword);
                     }
                     catch
                     {
@@ -1793,8 +1793,8 @@ namespace PockeTally
 
                         ISharedPreferences preferences = GetSharedPreferences("PockeTally.Main", FileCreationMode.Private);
                         ISharedPreferencesEditor editor = preferences.Edit();
-                        EncryptDecrypt app2 = new EncryptDecrypt();
-                        editor.PutString("UserChoice", app2.EncryptWithByteArray(Password.Text+"True"));
+                        EncryptDecrypt encryptDecrypt = new EncryptDecrypt();
+                        editor.PutString("UserChoice", encryptDecrypt.EncryptWithByteArray(Password.Text+"True"));
                         editor.Commit();
 
 
@@ -1828,8 +1828,8 @@ namespace PockeTally
                     {
                         ISharedPreferences preferences = GetSharedPreferences("PockeTally.Main", FileCreationMode.Private);
                         sPassword = preferences.GetString("Password", "");
-                        EncryptDecrypt app2 = new EncryptDecrypt();
-                        sPassword = app2.DecryptWithByteArray(sPassword);
+                        EncryptDecrypt encryptDecrypt = new EncryptDecrypt();
+                        sPassword = encryptDecrypt.DecryptWithByteArray(sPassword);
                     }
                     catch
                     {
@@ -1842,8 +1842,8 @@ namespace PockeTally
 
                         ISharedPreferences preferences = GetSharedPreferences("PockeTally.Main", FileCreationMode.Private);
                         ISharedPreferencesEditor editor = preferences.Edit();
-                        EncryptDecrypt app2 = new EncryptDecrypt();
-                        editor.PutString("UserChoice", app2.EncryptWithByteArray(Password.Text + "False"));
+                        EncryptDecrypt encryptDecrypt = new EncryptDecrypt();
+                        editor.PutString("UserChoice", encryptDecrypt.EncryptWithByteArray(Password.Text + "False"));
                         editor.Commit();
 
 
@@ -1866,7 +1866,7 @@ namespace PockeTally
         private void OkClickedOnChangePassword(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
 
-            EncryptDecrypt app2 = new EncryptDecrypt();
+            EncryptDecrypt encryptDecrypt = new EncryptDecrypt();
 
 
             string sPassword = "";
@@ -1874,7 +1874,7 @@ namespace PockeTally
             {
                 ISharedPreferences preferences = GetSharedPreferences("PockeTally.Main", FileCreationMode.Private);
                 sPassword = preferences.GetString("Password", "");
-                sPassword = app2.DecryptWithByteArray(sPassword);
+                sPassword = encryptDecrypt.DecryptWithByteArray(sPassword);
             }
             catch
             {
@@ -1923,8 +1923,8 @@ namespace PockeTally
                             ISharedPreferencesEditor editor = preferences2.Edit();
                           
                           
-                            editor.PutString("Password", app2.EncryptWithByteArray(EditNewPassword.Text.Trim()));
-                            editor.PutString("UserChoice", app2.EncryptWithByteArray(EditNewPassword.Text.Trim()+"True"));
+                            editor.PutString("Password", encryptDecrypt.EncryptWithByteArray(EditNewPassword.Text.Trim()));
+                            editor.PutString("UserChoice", encryptDecrypt.EncryptWithByteArray(EditNewPassword.Text.Trim()+"True"));
                             editor.Commit();
 
                             DatabasePassword = EditNewPassword.Text.Trim();
@@ -2074,13 +2074,13 @@ namespace PockeTally
 
             Spinner spinner = (Spinner)sender;
 
-            string toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
+            string DataBaseName = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
 
 
 
-            if (toast != "Click to select a company." && toast.Trim() != "")
+            if (DataBaseName != "Click to select a company." && DataBaseName.Trim() != "")
             {
-                PathWithDataBaseName = PathOfDataBase + toast + ".ajm";
+                PathWithDataBaseName = PathOfDataBase + DataBaseName + ".ajm";
 
 
                 try
@@ -2097,7 +2097,7 @@ namespace PockeTally
 
 
                     StorePathofDatabase spod = new StorePathofDatabase();
-                    spod.EditDatabaseName(toast);
+                    spod.EditDatabaseName(DataBaseName);
 
                     Show();
 
@@ -2105,7 +2105,7 @@ namespace PockeTally
 
                     Fill_ListView_Name("Name", "");
 
-                    SupportActionBar.Title = toast;
+                    SupportActionBar.Title = DataBaseName;
                 }
 
                 catch
@@ -2302,12 +2302,12 @@ namespace PockeTally
         {
 
             ListViewPosition = e.Position;
-            GetSetLedger decorator;
-            decorator = listAdapterLedger.GetItemAtPosition(ListViewPosition);
+            GetSetLedger ledgerEntry;
+            ledgerEntry = listAdapterLedger.GetItemAtPosition(ListViewPosition);
 
-            if (decorator.MasterID != null)
+            if (ledgerEntry.MasterID != null)
             {
-                sMasterId = decorator.MasterID;
+                sMasterId = ledgerEntry.MasterID;
             }
             else
             {
@@ -2320,12 +2320,12 @@ namespace PockeTally
                 return;
             }
 
-            sDate = decorator.sDate;
-            sVoucherNumber = decorator.VoucherNum;
+            sDate = ledgerEntry.sDate;
+            sVoucherNumber = ledgerEntry.VoucherNum;
 
 
-            VoucherTotalDebit = decorator.Debit;
-            VoucherTotalCredit = decorator.Credit;
+            VoucherTotalDebit = ledgerEntry.Debit;
+            VoucherTotalCredit = ledgerEntry.Credit;
 
 
             string AmountHere;
@@ -2345,7 +2345,7 @@ namespace PockeTally
 
 
 
-            ShowDetail_DateWise("Date: " + sDate + "\n\nAmount: " + AmountHere + "\n\nNumber: " + sVoucherNumber + "\n\nType: " + decorator.VoucherTyp);
+            ShowDetail_DateWise("Date: " + sDate + "\n\nAmount: " + AmountHere + "\n\nNumber: " + sVoucherNumber + "\n\nType: " + ledgerEntry.VoucherTyp);
 
 
 
@@ -2377,18 +2377,18 @@ namespace PockeTally
 
             if (myReader.HasRows)
             {
-                bool xx = false;
+                bool countRead = false;
                 while (myReader.Read())
                 {
-                    if (xx == true)
+                    if (countRead == true)
                     {
                         Narration = myReader.GetString(0);
                     }
 
-                    if (xx == false)
+                    if (countRead == false)
                     {
                         iCountHere = myReader.GetInt16(0);
-                        xx = true;
+                        countRead = true;
                     }
 
 

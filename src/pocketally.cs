@@ -60,9 +60,9 @@ TextView textInventoryBox6 = FindViewById<TextView>(Resource.Id.textInventoryBox
 TextView textInventoryBox7 = FindViewById<TextView>(Resource.Id.textInventoryBox7);
 TextView labelInventoryBox1 = FindViewById<TextView>(Resource.Id.labelInventoryBox1);
 TextView labelInventoryBox2 = FindViewById<TextView>(Resource.Id.labelInventoryBox2);
-TextView View = e.View.FindViewById<TextView>(Resource.Id.itemsName);
+TextView itemsName = e.View.FindViewById<TextView>(Resource.Id.itemsName);
 
-value = View.Text;
+value = itemsName.Text;
 // The name is inserted straight into the SQL text below, so it must be escaped before
 // concatenation.
 value = SQLFixup(value);
