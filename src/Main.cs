@@ -381,9 +381,9 @@ namespace PockeTally
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
             alert.SetTitle("Get compatible version for this device");
 
-            alert.SetPositiveButton("Send Email", SendEmailClickedOnTrialMessage);
-            alert.SetNegativeButton("Download", DownloadClickedOnTrialMessage);
-            alert.SetNeutralButton("Call", CallClickedOnTrialMessage);
+            alert.SetPositiveButton("Send Email", SendEmailClicked);
+            alert.SetNegativeButton("Download", DownloadClicked);
+            alert.SetNeutralButton("Call", CallClicked);
 
             alert.SetMessage(Msg);
 
@@ -395,7 +395,7 @@ namespace PockeTally
 
 
 
-        private void SendEmailClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void SendEmailClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             string ReleaseVersion = "", Str_Manufacturer = "", Str_Hardware = "", Str_Brand = "", OSNow = "", Str_CpuAbi = "", Str_CpuAbi2 = "";
             string Str_NewLine = System.Environment.NewLine;
@@ -438,7 +438,7 @@ namespace PockeTally
 
 
 
-        private void DownloadClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void DownloadClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             Android.Net.Uri uri = Android.Net.Uri.Parse("market://details?id=pocke.tally.x86");
 
@@ -446,7 +446,7 @@ namespace PockeTally
             StartActivity(intent);
         }
 
-        private void CallClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void CallClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             Android.Net.Uri uri = Android.Net.Uri.Parse("tel:+915555501234");
 
@@ -897,7 +897,7 @@ namespace PockeTally
         }
 
 
-        private void WhatsAppClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void WhatsAppClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             TextView Txt_LedgerName = FindViewById<TextView>(Resource.Id.txtLedgerName);
             TextView Txt_TotDebit = FindViewById<TextView>(Resource.Id.txtTotDebit);
@@ -930,7 +930,7 @@ namespace PockeTally
 
 
 
-        private void EmailClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void EmailClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             TextView Txt_LedgerName = FindViewById<TextView>(Resource.Id.txtLedgerName);
             TextView Txt_TotDebit = FindViewById<TextView>(Resource.Id.txtTotDebit);
@@ -965,7 +965,7 @@ namespace PockeTally
 
 
 
-        private void SendImageClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void SendImageClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
 
             ShowAlertDialog2("Please select your convenient choice.");
@@ -977,7 +977,7 @@ namespace PockeTally
 
 
 
-        private void SendTextClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void SendTextClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             try
             {
@@ -1041,8 +1041,8 @@ namespace PockeTally
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
             alert.SetTitle("Send ledger details");
 
-            alert.SetPositiveButton("Send Image", SendImageClickedOnTrialMessage);
-            alert.SetNegativeButton("Send Text", SendTextClickedOnTrialMessage);
+            alert.SetPositiveButton("Send Image", SendImageClicked);
+            alert.SetNegativeButton("Send Text", SendTextClicked);
 
             alert.SetMessage(Msg);
 
@@ -1060,8 +1060,8 @@ namespace PockeTally
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
             alert.SetTitle("Send ledger details!");
 
-            alert.SetPositiveButton("Send WhatsApp", WhatsAppClickedOnTrialMessage);
-            alert.SetNegativeButton("Send Email", EmailClickedOnTrialMessage);
+            alert.SetPositiveButton("Send WhatsApp", WhatsAppClicked);
+            alert.SetNegativeButton("Send Email", EmailClicked);
 
             alert.SetMessage(Msg);
 
@@ -2284,8 +2284,8 @@ namespace PockeTally
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
 
 
-            alert.SetPositiveButton("Details", DetailCickedOnTrialMessage);
-            alert.SetNegativeButton("From this date", DateWiseClickedOnTrialMessage);
+            alert.SetPositiveButton("Details", DetailClicked);
+            alert.SetNegativeButton("From this date", DateWiseClicked);
 
 
 
@@ -2354,7 +2354,7 @@ namespace PockeTally
         }
 
 
-        private void DetailCickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void DetailClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
 
 
@@ -2502,7 +2502,7 @@ namespace PockeTally
 
 
 
-        private void DateWiseClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void DateWiseClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
 
             listAdapterLedger = new ListAdapterLedger(this, PathWithDataBaseName, CurrentLedger, sDate, DatabasePassword);

@@ -77,8 +77,8 @@ namespace PockeTally
             AlertDialog.Builder builder = new AlertDialog.Builder(this);
 
             builder.SetTitle("Send voucher details!");
-            builder.SetPositiveButton("Send Image", SendImageClickedOnTrialMessage);
-            builder.SetNegativeButton("Send Text", SendTextClickedOnTrialMessage);
+            builder.SetPositiveButton("Send Image", SendImageClicked);
+            builder.SetNegativeButton("Send Text", SendTextClicked);
             builder.SetMessage(Msg);
             builder.Create();
             builder.Show();
@@ -89,14 +89,14 @@ namespace PockeTally
             AlertDialog.Builder builder = new AlertDialog.Builder(this);
 
             builder.SetTitle("Send voucher details!");
-            builder.SetPositiveButton("Send WhatsApp", SendWhatsAppClickedOnTrialMessage);
-            builder.SetNegativeButton("Send Email", SendEmailClickedOnTrialMessage);
+            builder.SetPositiveButton("Send WhatsApp", SendWhatsAppClicked);
+            builder.SetNegativeButton("Send Email", SendEmailClicked);
             builder.SetMessage(Msg);
             builder.Create();
             builder.Show();
         }
 
-        private void SendWhatsAppClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void SendWhatsAppClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             // The returned bitmap is not used here; the call matters for its side effect of
             // writing Details.jpg, which the intent below attaches.
@@ -121,7 +121,7 @@ namespace PockeTally
             MessageBox("Select the contact whom you want to send the image.");
         }
 
-        private void SendEmailClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void SendEmailClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             // As with WhatsApp, this call only refreshes Details.jpg so the attachment matches the
             // voucher on screen.
@@ -142,12 +142,12 @@ namespace PockeTally
             StartActivity(Intent.CreateChooser(Email, "Send voucher details."));
         }
 
-        private void SendImageClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void SendImageClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             ShowAlertDialog2("Please select your convenient choice.");
         }
 
-        private void SendTextClickedOnTrialMessage(object sender, DialogClickEventArgs dialogClickEventArgs)
+        private void SendTextClicked(object sender, DialogClickEventArgs dialogClickEventArgs)
         {
             try
             {
