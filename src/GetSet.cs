@@ -50,10 +50,10 @@ namespace PockeTally
         public decimal Credit { get; set; }
     }
 
-    /// <summary>
-    /// A ledger line of a voucher with no stock items; VoucherDetail2 reads it as a GetSetVoucherDetail.
-    /// </summary>
-    public class GetSetVoucherDetail2 : GetSetVoucherDetail
+    public class GetSetVoucherDetail2
     {
+        public string LedgerName { get; set; }
+        public decimal Debit { get; set; }
+        public decimal Credit { get; set; }
     }
 }

@@ -55,8 +55,8 @@ namespace PockeTally
 			  while (objReaderItemsOutstanding.Read())
 			  {
 				vLedgerName = objReaderItemsOutstanding.GetString(0);
-				mDr = objReaderItemsOutstanding.GetString(1).ToString().Trim();
-				mCr = objReaderItemsOutstanding.GetString(2).ToString().Trim();
+				mDr = objReaderItemsOutstanding.GetString(1).Trim();
+				mCr = objReaderItemsOutstanding.GetString(2).Trim();
 
 				if (mDr != ""){mDebit = mDebit + Convert.ToDouble(mDr, CultureInfo.InvariantCulture);}
 				if (mCr != "") {mCredit = mCredit + Convert.ToDouble(mCr, CultureInfo.InvariantCulture);}

@@ -63,8 +63,8 @@ namespace PockeTally
 					while (objReaderItemsVoucherDetail.Read ()) {
 						// Sums are compared as "G"-formatted strings, so the caller must pass
 						// sSumDebitItem and sSumCreditItem in the same format.
-						var ssumdebit = (objReaderItemsVoucherDetail.GetDecimal (6)).ToString (NumberFormat);
-						var ssumcredit = (objReaderItemsVoucherDetail.GetDecimal (7)).ToString (NumberFormat);
+						var ssumdebit = objReaderItemsVoucherDetail.GetDecimal (6).ToString (NumberFormat);
+						var ssumcredit = objReaderItemsVoucherDetail.GetDecimal (7).ToString (NumberFormat);
 						// A ledger group whose debit and credit sums both equal the passed item
 						// sums is skipped. Non-short-circuit & is used, but both sides are plain
 						// comparisons.

@@ -100,8 +100,6 @@ namespace PockeTally
 
             SelectedLedger = "";
 
-            DateTime D2 = DateTime.Now;
-
             DataBaseFound = false;
 
 
@@ -318,7 +316,6 @@ namespace PockeTally
                 View promptView = this.LayoutInflater.Inflate(Resource.Layout.Password, null);
 
                 AlertDialog.Builder alert = new AlertDialog.Builder(this);
-                alert = new AlertDialog.Builder(this);
                 alert.SetTitle("Password");
                 alert.SetCancelable(false);
                 alert.SetView(promptView);
@@ -403,7 +400,7 @@ namespace PockeTally
             try
             {
 
-                ReleaseVersion = Convert.ToString(Android.OS.Build.VERSION.Release);
+                ReleaseVersion = Android.OS.Build.VERSION.Release;
 
                 Str_Manufacturer = Android.OS.Build.Manufacturer;
                 Str_Hardware = Android.OS.Build.Hardware;
@@ -848,7 +845,7 @@ namespace PockeTally
 
 
 
-                bigcanvas.DrawBitmap(bitmap, 0f, (float)iHeight, paint);
+                bigcanvas.DrawBitmap(bitmap, 0f, iHeight, paint);
 
 
 
@@ -868,7 +865,7 @@ namespace PockeTally
             {
 
                 Bitmap bmp = bmps[i];
-                bigcanvas.DrawBitmap(bmp, 0f, (float)iHeight, paint);
+                bigcanvas.DrawBitmap(bmp, 0f, iHeight, paint);
 
                 iHeight += bmp.Height;
 
@@ -994,13 +991,9 @@ namespace PockeTally
 
                     SMSMsg = SMSMsg + sNewLine + "Date    Debit   Credit" + sNewLine + "--------------------------------" + sNewLine;
 
-                    int i = 0;
-
-                    for (i = 0; i <= TotalCount - 1; i++)
+                    for (int i = 0; i <= TotalCount - 1; i++)
                     {
-                        GetSetLedger GetSetLedgerHere;
-
-                        GetSetLedgerHere = listAdapterLedger.GetItemAtPosition(i);
+                        GetSetLedger GetSetLedgerHere = listAdapterLedger.GetItemAtPosition(i);
 
                         if (GetSetLedgerHere.Debit > 0)
                         {
@@ -1624,7 +1617,7 @@ namespace PockeTally
                         System.IO.File.Delete(OpenPathIn);
 
 
-                        Intent mStartActivity = base.BaseContext.PackageManager.GetLaunchIntentForPackage(base.BaseContext.PackageName.ToString());
+                        Intent mStartActivity = base.BaseContext.PackageManager.GetLaunchIntentForPackage(base.BaseContext.PackageName);
                     
 
                          mStartActivity.AddFlags(this.Intent.Flags);
@@ -1675,10 +1668,7 @@ namespace PockeTally
 
                     try
                     {
-                        System.IO.StreamWriter sr = null;
-                        
-                       
-                        sr = System.IO.File.CreateText(PathOfDataBase + fileInfo.Name);
+                        System.IO.StreamWriter sr = System.IO.File.CreateText(PathOfDataBase + fileInfo.Name);
 
                       
                         sr.Close();
@@ -1736,12 +1726,11 @@ namespace PockeTally
                 System.IO.Stream output = new System.IO.FileStream(newFile, System.IO.FileMode.OpenOrCreate);
                 // Transfer bytes from the input file to the output file
                 byte[] buffer = new byte[1024];
-                int length = buffer.Length;
                 int bytesRead;
 
 
 
-                while ((bytesRead = input.Read(buffer, 0, length)) > 0)
+                while ((bytesRead = input.Read(buffer, 0, buffer.Length)) > 0)
                 {
                     output.Write(buffer, 0, bytesRead);
                 }
@@ -2302,8 +2291,7 @@ namespace PockeTally
         {
 
             ListViewPosition = e.Position;
-            GetSetLedger ledgerEntry;
-            ledgerEntry = listAdapterLedger.GetItemAtPosition(ListViewPosition);
+            GetSetLedger ledgerEntry = listAdapterLedger.GetItemAtPosition(ListViewPosition);
 
             if (ledgerEntry.MasterID != null)
             {
@@ -2437,9 +2425,7 @@ namespace PockeTally
 
 
 
-                string Fmt;
-
-                Fmt = "G";
+                string Fmt = "G";
 
                 dbcmd.CommandText = "SELECT Sum(Debit),Sum(Credit) FROM VoucherTot2 WHERE MasterID = @MasterId And StockItem != ''";
 
@@ -2454,9 +2440,7 @@ namespace PockeTally
                         while (!myReader.IsDBNull(0))
                         {
 
-                            decimal f = myReader.GetDecimal(0);
-
-                            sSumDebitItem = f.ToString(Fmt);
+                            sSumDebitItem = myReader.GetDecimal(0).ToString(Fmt);
 
 
                             sSumCreditItem = myReader.GetDecimal(1).ToString(Fmt);

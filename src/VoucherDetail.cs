@@ -100,7 +100,7 @@ namespace PockeTally
         {
             // The returned bitmap is not used here; the call matters for its side effect of
             // writing Details.jpg, which the intent below attaches.
-            Bitmap bitmap = GetWholeListViewItemsToBitmap(lvDetail1, listAdapterVoucherDetail, CurrentLedger, sDate, sVoucherNumber);
+            GetWholeListViewItemsToBitmap(lvDetail1, listAdapterVoucherDetail, CurrentLedger, sDate, sVoucherNumber);
 
             var newLine = Environment.NewLine;
 
@@ -125,7 +125,7 @@ namespace PockeTally
         {
             // As with WhatsApp, this call only refreshes Details.jpg so the attachment matches the
             // voucher on screen.
-            Bitmap bitmap = GetWholeListViewItemsToBitmap(lvDetail1, listAdapterVoucherDetail, CurrentLedger, sDate, sVoucherNumber);
+            GetWholeListViewItemsToBitmap(lvDetail1, listAdapterVoucherDetail, CurrentLedger, sDate, sVoucherNumber);
 
             File myDir = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim);
             string path = myDir.AbsolutePath + "/Details.jpg";
@@ -245,7 +245,7 @@ namespace PockeTally
 
             // The on-screen header layout is copied as it is drawn now; if it is not in this
             // layout the image simply has no header band.
-            var viewGroup = this.FindViewById<LinearLayout>(Resource.Id.linearLayoutScreenShot) as View;
+            var viewGroup = this.FindViewById<LinearLayout>(Resource.Id.linearLayoutScreenShot);
             if (viewGroup != null)
             {
                 viewGroup.BuildDrawingCache();
@@ -316,10 +316,6 @@ namespace PockeTally
                 if (listAdapterVoucherDetail.ReturnRecordsFound() == "true")
                 {
                     lvDetail1.Adapter = listAdapterVoucherDetail;
-                    // Reading position 0 is only safe inside this branch, where records were
-                    // reported found; the result is not used further.
-                    GetSetVoucherDetail myGetSet = listAdapterVoucherDetail.GetItemAtPosition(0);
-
                     TextView txt = FindViewById<TextView>(Resource.Id.txtNarration123);
                     txt.Text = Narration;
                 }
@@ -408,8 +404,6 @@ namespace PockeTally
                 {        
                     ListView lvDetail = FindViewById<ListView>(Resource.Id.listViewVoucherDetails2);
                     lvDetail.Adapter = listAdapterVoucherDetail2;
-                    GetSetVoucherDetail myGetSet = listAdapterVoucherDetail2.GetItemAtPosition(0);
-
                     TextView txt = FindViewById<TextView>(Resource.Id.txtNarrationDetail2);
                     txt.Text = Narration;
                 }

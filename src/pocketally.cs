@@ -88,10 +88,10 @@ value = SQLFixup(value);
 	textInventoryBox3.Text = reader.GetString(9);
 	// Columns 10 and 13 are trimmed, so surrounding whitespace stored in the table is not
 	// displayed.
-	textInventoryBox4.Text = reader.GetString(10).ToString().Trim();
+	textInventoryBox4.Text = reader.GetString(10).Trim();
 	textInventoryBox5.Text = reader.GetString(11);
 	textInventoryBox6.Text = reader.GetString(12);
-	textInventoryBox7.Text = reader.GetString(13).ToString().Trim();
+	textInventoryBox7.Text = reader.GetString(13).Trim();
 	break;
 				}
 	dbConnection.Close ();
@@ -124,10 +124,9 @@ manager.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlag
         }
         protected void Fill_ListView_Name(string sValue)
         {
-            ListAdapterInventory listAdapter;
             // Each call opens a new connection and reads the matching names inside the adapter
             // constructor.
-            listAdapter = new ListAdapterInventory(this, PathWithDataBaseName, sValue, DatabasePassword);
+            ListAdapterInventory listAdapter = new ListAdapterInventory(this, PathWithDataBaseName, sValue, DatabasePassword);
             ListView ListViewName = FindViewById<ListView>(Resource.Id.ListViewName);
 			ListViewName.Adapter = listAdapter;
             lvNameShowing = true;
@@ -376,8 +375,7 @@ dbcmd.Parameters.AddWithValue("@CurrentLedger", CurrentLedger);
 		// "05/03/24" becomes "05/03/2024". Any other length or shape makes Substring or ParseExact
 		// throw.
 		sDate = sDate.Substring(0,6) + "20" + sDate.Substring(6,2);
-		DateTime DateValue = new DateTime();
-		DateValue = DateTime.ParseExact(sDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+		DateTime DateValue = DateTime.ParseExact(sDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);
 		string Month = DateValue.Month.ToString().Trim();
 		string Day = DateValue.Day.ToString().Trim();
 		if (Month.Length == 1)
@@ -637,7 +635,6 @@ dbcmd.CommandText = "SELECT _id,Name FROM Accounts";
 	Text.SetTextColor(Color.Black);
 	
 	}
-    Text.SetText(item.Name, TextView.BufferType.Normal);
     Text.SetText(item.Name, TextView.BufferType.Normal);
 
     return view;
