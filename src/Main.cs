@@ -1074,7 +1074,7 @@ namespace PockeTally
                 KeyboardTimer.Stop();
 
                 InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(FindText.WindowToken, 0);
+                imm.HideSoftInputFromWindow(FindText.WindowToken, HideSoftInputFlags.None);
                 LedgerDetailShowKaro(SelectedLedger);
                
                 Show();
@@ -2047,7 +2047,7 @@ namespace PockeTally
 
 
                 InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(FindText.WindowToken, 0);
+                imm.HideSoftInputFromWindow(FindText.WindowToken, HideSoftInputFlags.None);
             }
             catch
             { }
@@ -2212,7 +2212,7 @@ namespace PockeTally
                 Fill_ListView_Detail(CurrentLedger);
 
                 InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
-                imm.HideSoftInputFromWindow(FindText.WindowToken, 0);
+                imm.HideSoftInputFromWindow(FindText.WindowToken, HideSoftInputFlags.None);
 
 
                 TxtLedger1.Text = CurrentLedger;
