@@ -1686,6 +1686,7 @@ namespace PockeTally
                 try
                 {
                     File dir = new File(PathOfDataBase);
+                    FileCounter = 0;
                     FileCounter = DeleteFile(dir);
 
                     MessageBox("All the " + FileCounter.ToString() + " files has been deleted successfully.");

@@ -98,6 +98,10 @@ namespace App.Tests
             Assert.Contains("(the app is closed)\ntoast: Deleted " + Path.Combine(Companies, "Alpha.ajm"), screen);
             Assert.Contains("toast: All the 2 files has been deleted successfully.", screen);
             Assert.Equal(new[] { "Demo.ajm" }, CompanyFiles);
+
+            // Reversed, with the wrong count still past the limit, it erases twice, and each erase counts afresh.
+            screen = StartWith("cba");
+            Assert.Equal(2, screen.Split("toast: All the 1 files has been deleted successfully.").Length - 1);
         }
 
         [Fact]
